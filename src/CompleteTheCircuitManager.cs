@@ -1,0 +1,33 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CompleteTheCircuitManager : MonoBehaviour
+{
+    public GameObject topLeft, topRight, bottomLeft, bottomRight;
+    public GameObject TLNewPos;
+
+    public List<GameObject> pieces;
+    public List<bool> completedPieces;
+    public bool allCompleted;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Starts a new coroutine on every frame, and each one moves topLeft a single step.
+        StartCoroutine(MovePieces());
+    }
+
+    IEnumerator MovePieces()
+    {
+        // Lerps from this object's position, not from topLeft's, so topLeft lands 10% of the way
+        // from the manager toward TLNewPos.
+        topLeft.transform.position = Vector3.Lerp(transform.position, TLNewPos.transform.position,0.1f);
+        yield return null;
+    }
+}
