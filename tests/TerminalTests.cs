@@ -1,0 +1,82 @@
+using UnityEngine;
+using Xunit;
+
+public class TerminalTests : Host
+{
+    readonly CharacterController player;
+
+    public TerminalTests() => player = Player();
+
+    /// <summary>
+    /// Builds a typed terminal, disabled until its proximity trigger enables it, as the scene does.
+    /// </summary>
+    T Build<T, TProximity>(string correct) where T : MonoBehaviour, new() where TProximity : MonoBehaviour, new()
+    {
+        var terminal = Wire(Add<T>());
+        terminal.enabled = false;
+        ((dynamic)terminal).correctPassword = correct;
+        ((dynamic)terminal).pillarRb.isKinematic = true;
+        var proximity = Wire(Add<TProximity>());
+        ((dynamic)proximity).terminalScript = terminal;
+        Enter(proximity, player);
+        return terminal;
+    }
+
+    static void Use(string typed)
+    {
+        Press("Action");
+        StartRoom.Type(typed);
+    }
+
+    static void AssertBoots(dynamic terminal)
+    {
+        Assert.Equal("    BOOTING...\n   PLEASE WAIT", terminal.screenText.text);
+        Assert.True(terminal.terminalAudio.isPlaying);
+        Engine.Run(3.1f);
+        Assert.True(terminal.screenOn.activeSelf);
+        Assert.False(terminal.overheadLight.activeSelf);
+        Engine.Run(2f);
+        Assert.True(terminal.overheadLight.activeSelf && terminal.floorLight.activeSelf && terminal.lightSwitch.activeSelf);
+        Assert.False(terminal.pillarRb.isKinematic);
+        Assert.False(terminal.charController.enabled);
+        Engine.Run(2f);
+        Assert.True(terminal.charController.enabled);
+    }
+
+    [Fact]
+    public void ThePasswordTerminalBootsTheRoom()
+    {
+        var terminal = Build<PasswordTerminal, ProximityPassword>("swordfish");
+        Use("SwordFish");
+        AssertBoots(terminal);
+    }
+
+    [Fact]
+    public void TheCombinationTerminalBootsTheRoom()
+    {
+        var terminal = Build<CombinationTerminal, ProximityCombination>("L3-R7");
+        Use("L3-R7");
+        AssertBoots(terminal);
+    }
+
+    [Fact]
+    public void AWrongPasswordIsRefusedAndTheTerminalCanBeUsedAgain()
+    {
+        var terminal = Build<PasswordTerminal, ProximityPassword>("swordfish");
+        Use("marlin");
+        Assert.Equal("  INCORRECT\n   PASSWORD", terminal.screenText.text);
+        Assert.True(terminal.charController.enabled);
+        Use("swordfish");
+        Assert.Equal("    BOOTING...\n   PLEASE WAIT", terminal.screenText.text);
+    }
+
+    [Fact]
+    public void ACombinationInTheWrongCaseIsRefusedAndTheTerminalCanBeUsedAgain()
+    {
+        var terminal = Build<CombinationTerminal, ProximityCombination>("L3-R7");
+        Use("l3-r7");
+        Assert.Equal("  INCORRECT\nCOMBINATION", terminal.screenText.text);
+        Use("L3-R7");
+        Assert.Equal("    BOOTING...\n   PLEASE WAIT", terminal.screenText.text);
+    }
+}
