@@ -31,6 +31,11 @@ public abstract class Host
         Engine.Frame();
     }
 
+    /// <summary>
+    /// A field the Inspector sets, private ones too.
+    /// </summary>
+    protected static T Field<T>(object script, string name) => (T)script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script);
+
     protected static void Enter(Component trigger, Component other) => trigger.gameObject.SendMessage("OnTriggerEnter", other);
 
     /// <summary>
