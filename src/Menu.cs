@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class Menu : MonoBehaviour
 {
@@ -44,10 +45,12 @@ public class Menu : MonoBehaviour
     }
 
     /// <summary>
-    /// This method has no body, so calling it does nothing.
+    /// Runs time and audio again and loads the active scene anew.
     /// </summary>
     public void RestartGame()
     {
-
+        Time.timeScale = 1f;
+        AudioListener.pause = false;
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 }
