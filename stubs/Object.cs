@@ -318,6 +318,7 @@ namespace UnityEngine
             Unload();
             Time.time = 0;
             Time.timeScale = 1;
+            // Twice: this frame's input and the last one's, which tells a press from a hold.
             Input.NextFrame();
             Input.NextFrame();
             Input.mousePosition = default;

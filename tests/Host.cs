@@ -39,6 +39,22 @@ public abstract class Host
     protected static void Enter(Component trigger, Component other) => trigger.gameObject.SendMessage("OnTriggerEnter", other);
 
     /// <summary>
+    /// A terminal's boot: its screen comes on after 3 s, and 2 s later the lights, the pillar's
+    /// physics and the light switch.
+    /// </summary>
+    protected static void AssertBoots(dynamic terminal)
+    {
+        Assert.Equal("    BOOTING...\n   PLEASE WAIT", terminal.screenText.text);
+        Assert.True(terminal.terminalAudio.isPlaying);
+        Engine.Run(3.1f);
+        Assert.True(terminal.screenOn.activeSelf);
+        Assert.False(terminal.overheadLight.activeSelf);
+        Engine.Run(2f);
+        Assert.True(terminal.overheadLight.activeSelf && terminal.floorLight.activeSelf && terminal.lightSwitch.activeSelf);
+        Assert.False(terminal.pillarRb.isKinematic);
+    }
+
+    /// <summary>
     /// Fills the script's empty engine fields as the Inspector would: a new inactive object for
     /// each GameObject, a new object holding each component, a new material.
     /// </summary>

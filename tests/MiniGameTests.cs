@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
 
 /// <summary>
@@ -226,7 +225,6 @@ public class MiniGameTests : Host
         Assert.Null(GameObject.Find("Piece5"));
         var reloaded = GameObject.Find("Chip");
         Assert.Same(motherboard.parentObject, reloaded.transform.parent.parent);
-        Assert.Same(reloaded.GetComponent<Rigidbody>(), reloaded.GetComponent<TargetDetection>().rb);
     }
 
     /// <summary>

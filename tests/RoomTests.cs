@@ -36,14 +36,8 @@ public class RoomTests : Host
         Assert.Null(GameObject.Find("Battery"));
         Engine.Frame();
         Assert.Null(GameObject.Find("doorOpen"));
-        Assert.True(terminal.doorClosed.activeSelf && terminal.terminalAudio.isPlaying);
-        Assert.Equal("    BOOTING...\n   PLEASE WAIT", terminal.screenText.text);
-        Engine.Run(3.1f);
-        Assert.True(terminal.screenOn.activeSelf);
-        Assert.False(terminal.overheadLight.activeSelf);
-        Engine.Run(2f);
-        Assert.True(terminal.overheadLight.activeSelf && terminal.floorLight.activeSelf && terminal.lightSwitch.activeSelf);
-        Assert.False(terminal.pillarRb.isKinematic);
+        Assert.True(terminal.doorClosed.activeSelf);
+        AssertBoots(terminal);
     }
 
     [Fact]

@@ -28,16 +28,12 @@ public class TerminalTests : Host
         StartRoom.Type(typed);
     }
 
-    static void AssertBoots(dynamic terminal)
+    /// <summary>
+    /// The room boots, and two seconds later the player can move again.
+    /// </summary>
+    static void AssertBootsAndFreesThePlayer(dynamic terminal)
     {
-        Assert.Equal("    BOOTING...\n   PLEASE WAIT", terminal.screenText.text);
-        Assert.True(terminal.terminalAudio.isPlaying);
-        Engine.Run(3.1f);
-        Assert.True(terminal.screenOn.activeSelf);
-        Assert.False(terminal.overheadLight.activeSelf);
-        Engine.Run(2f);
-        Assert.True(terminal.overheadLight.activeSelf && terminal.floorLight.activeSelf && terminal.lightSwitch.activeSelf);
-        Assert.False(terminal.pillarRb.isKinematic);
+        AssertBoots(terminal);
         Assert.False(terminal.charController.enabled);
         Engine.Run(2f);
         Assert.True(terminal.charController.enabled);
@@ -48,7 +44,7 @@ public class TerminalTests : Host
     {
         var terminal = Build<PasswordTerminal, ProximityPassword>("swordfish");
         Use("SwordFish");
-        AssertBoots(terminal);
+        AssertBootsAndFreesThePlayer(terminal);
     }
 
     [Fact]
@@ -56,7 +52,7 @@ public class TerminalTests : Host
     {
         var terminal = Build<CombinationTerminal, ProximityCombination>("L3-R7");
         Use("L3-R7");
-        AssertBoots(terminal);
+        AssertBootsAndFreesThePlayer(terminal);
     }
 
     [Fact]
