@@ -34,11 +34,11 @@ public class CombinationTerminal : MonoBehaviour
 		if(enteringPassword)
 		{
 			screenText.text = "  COMBINATION: \n" + passwordEntered;
-			// Typed characters include control codes such as '\b'. Holding Backspace removes one
-			// character per frame.
-			passwordEntered += Input.inputString;
+			// Typed characters include control codes; '\b' is dropped, and each press of Backspace
+			// removes one character.
+			passwordEntered += Input.inputString.Replace("\b", "");
 			
-			if(Input.GetKey((KeyCode.Backspace)) && passwordEntered.Length > 0)
+			if(Input.GetKeyDown((KeyCode.Backspace)) && passwordEntered.Length > 0)
 			{
 				passwordEntered = passwordEntered.Remove(passwordEntered.Length-1);
 			}

@@ -38,12 +38,12 @@ public class PasswordTerminal : MonoBehaviour
 			// The screen shows the text as it was before this frame's typing is added.
 			screenText.text = "     PASSWORD: \n" + passwordEntered;
 			// Input.inputString holds the characters typed this frame. Backspace comes through as
-			// '\b' and Enter as '\n' or '\r', so those characters end up in the buffer.
-			passwordEntered += Input.inputString;
+			// '\b', which is dropped, and Enter as '\n' or '\r', which ends up in the buffer.
+			passwordEntered += Input.inputString.Replace("\b", "");
 			
-			// GetKey is true on every frame the key is held, so one character is removed per frame
-			// while Backspace is down.
-			if(Input.GetKey((KeyCode.Backspace)) && passwordEntered.Length > 0)
+			// GetKeyDown is true only on the frame the key goes down, so each press of Backspace
+			// removes one character.
+			if(Input.GetKeyDown((KeyCode.Backspace)) && passwordEntered.Length > 0)
 			{
 				passwordEntered = passwordEntered.Remove(passwordEntered.Length-1);
 			}

@@ -70,10 +70,10 @@ public class StartRoomTerminal : MonoBehaviour
 			screenOnText.text = "  WHAT DAY IS IT?\n  (MMDDYYYY)\n" + dateEntered;
 			// Characters typed this frame are added after the screen has been drawn, so the screen
 			// lags one frame behind.
-			dateEntered += Input.inputString;
+			dateEntered += Input.inputString.Replace("\b", "");
 			
-			// Holding Backspace removes one character per frame.
-			if(Input.GetKey((KeyCode.Backspace)) && dateEntered.Length > 0)
+			// Backspace's '\b' is dropped, and each press removes one character.
+			if(Input.GetKeyDown((KeyCode.Backspace)) && dateEntered.Length > 0)
 			{
 				dateEntered = dateEntered.Remove(dateEntered.Length-1);
 			}
@@ -93,9 +93,9 @@ public class StartRoomTerminal : MonoBehaviour
 			// The name prompt starts eight seconds after a correct date.
 			screenOnText.text = " ENTER NAME THEN\n PRESS ENTER\n" + playerName;
 			
-			playerName += Input.inputString;
+			playerName += Input.inputString.Replace("\b", "");
 			
-			if(Input.GetKey((KeyCode.Backspace)) && playerName.Length > 0)
+			if(Input.GetKeyDown((KeyCode.Backspace)) && playerName.Length > 0)
 			{
 				playerName = playerName.Remove(playerName.Length-1);
 			}
@@ -114,9 +114,9 @@ public class StartRoomTerminal : MonoBehaviour
 		if(enteringPlayerName)
 		{
 			screenOnText.text = "     WHAT IS\n       YOUR NAME?\n" + playerName;
-			playerName += Input.inputString;
+			playerName += Input.inputString.Replace("\b", "");
 			
-			if(Input.GetKey((KeyCode.Backspace)) && playerName.Length > 0)
+			if(Input.GetKeyDown((KeyCode.Backspace)) && playerName.Length > 0)
 			{
 				playerName = playerName.Remove(playerName.Length-1);
 			}

@@ -152,6 +152,7 @@ namespace UnityEngine
         public static bool GetButtonDown(string buttonName) => buttons.Contains(buttonName) && !lastButtons.Contains(buttonName);
         public static bool GetKey(KeyCode key) => keys.Contains(key.ToString().ToLower());
         public static bool GetKeyDown(string name) => keys.Contains(name) && !lastKeys.Contains(name);
+        public static bool GetKeyDown(KeyCode key) => GetKeyDown(key.ToString().ToLower());
 
         internal static void NextFrame()
         {

@@ -32,6 +32,19 @@ public abstract class Host
     }
 
     /// <summary>
+    /// Presses Backspace and holds it for two more frames: only the press types a '\b'.
+    /// </summary>
+    protected static void HoldBackspace()
+    {
+        Input.inputString = "\b";
+        for (int i = 0; i < 3; i++)
+        {
+            Input.keys.Add("backspace");
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>
     /// A field the Inspector sets, private ones too.
     /// </summary>
     protected static T Field<T>(object script, string name) => (T)script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script);

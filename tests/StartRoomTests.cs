@@ -25,7 +25,10 @@ public class StartRoomTests : Host
         room.AwaitScreen();
         StartRoom.Type("NAME");
         room.AwaitScreen();
-        StartRoom.Type("Ada");
+        Input.inputString = "Adam";
+        Engine.Frame();
+        HoldBackspace();
+        StartRoom.Type("");
 
         Assert.Equal("\n    TRANSMISSION\n     COMPLETE", Screen);
         Assert.True(room.fpsController.enabled && room.charController.enabled);

@@ -43,7 +43,11 @@ public class TerminalTests : Host
     public void ThePasswordTerminalBootsTheRoom()
     {
         var terminal = Build<PasswordTerminal, ProximityPassword>("swordfish");
-        Use("SwordFish");
+        Press("Action");
+        Input.inputString = "SwordFishx";
+        Engine.Frame();
+        HoldBackspace();
+        StartRoom.Type("");
         AssertBootsAndFreesThePlayer(terminal);
     }
 
