@@ -103,7 +103,7 @@ public class CombinationTerminal : MonoBehaviour
 	{
 		yield return new WaitForSeconds(2f);
 		screenText.text = "   PRESS \"E\" TO \n   USE TERMINAL";
-		charController.enabled = true;
+		charController.enabled = !enteringPassword;
 	}
 	
 	void EnableTerminal()

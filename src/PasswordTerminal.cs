@@ -83,7 +83,7 @@ public class PasswordTerminal : MonoBehaviour
 			enteringPassword = false;
 			passwordEntered = string.Empty;
 			// The controller is turned back on right away, and turned on again after the message
-			// delay.
+			// delay unless the player is typing again.
 			charController.enabled = true;
 			terminalActivated = false;
 			StartCoroutine(EnableCharController());
@@ -114,7 +114,7 @@ public class PasswordTerminal : MonoBehaviour
 	{
 		yield return new WaitForSeconds(2f);
 		screenText.text = "   PRESS \"E\" TO \n   USE TERMINAL";
-		charController.enabled = true;
+		charController.enabled = !enteringPassword;
 	}
 	
 	/// <summary>
