@@ -25,9 +25,8 @@ public class CompleteTheCircuitManager : MonoBehaviour
 
     IEnumerator MovePieces()
     {
-        // Lerps from this object's position, not from topLeft's, so topLeft lands 10% of the way
-        // from the manager toward TLNewPos.
-        topLeft.transform.position = Vector3.Lerp(transform.position, TLNewPos.transform.position,0.1f);
+        // Each step moves topLeft 10% of the remaining way toward TLNewPos.
+        topLeft.transform.position = Vector3.Lerp(topLeft.transform.position, TLNewPos.transform.position,0.1f);
         yield return null;
     }
 }

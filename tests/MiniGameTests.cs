@@ -262,6 +262,9 @@ public class MiniGameTests : Host
     public void AllFourPiecesInPlaceOpenTheLastBoardWhichCompletesTheCircuit()
     {
         var first = Circuit(out var last);
+        var manager = Part<CompleteTheCircuitManager>("Manager", miniGame);
+        manager.topLeft = first.topLeft;
+        manager.TLNewPos = last.TLTarget;
         Open();
         foreach (var piece in first.pieces)
         {
@@ -275,6 +278,7 @@ public class MiniGameTests : Host
         Assert.Equal(last.TLTarget.transform.position, last.TL.transform.position);
         Assert.True(last.completeTheCircuitCamera.orthographicSize > 1);
         Engine.Run(3f);
+        Assert.Equal(11f, first.topLeft.transform.position.x, 2);
         AssertCompleted();
     }
 
