@@ -8,9 +8,8 @@ public class SimulationTerminated : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Holding the button starts a new EndGame each frame. Quit happens 3 seconds after the
-        // first press.
-        if(Input.GetButton("Action"))
+        // Each press starts EndGame, and Quit happens 3 seconds after it.
+        if(Input.GetButtonDown("Action"))
         {
             StartCoroutine(EndGame());
         }

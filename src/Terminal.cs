@@ -23,9 +23,8 @@ public class Terminal : MonoBehaviour
     
     void Update()
     {
-        // While the button is held and the puzzle is unfinished, a new EnableTerminal coroutine
-        // starts every frame, so each one restarts the music and re-enables the mini game.
-        if(Input.GetButton("Action") && isCompleted == false)
+        // Starts the terminal once while it is not in use and the puzzle is unfinished.
+        if(Input.GetButton("Action") && isCompleted == false && terminalActive == false)
         {
             StartCoroutine(EnableTerminal());
         }
@@ -72,7 +71,8 @@ public class Terminal : MonoBehaviour
      /// </summary>
      IEnumerator EnableCharController()
     {
-        
+        // Setting this stops Update from starting the terminal again.
+        isCompleted = true;
         music.volume = 0.5f;
         terminalActive = false;
         miniGame.SetActive(false);
@@ -88,8 +88,6 @@ public class Terminal : MonoBehaviour
         pillarRb.isKinematic = false;
         charController.enabled = true;
         lightSwitch.SetActive(true);
-        // Setting this stops Update from starting the terminal again.
-        isCompleted = true;
         terminalAudio.Play();
     }
 
@@ -111,7 +109,7 @@ public class Terminal : MonoBehaviour
     {
         mainCam.transform.LookAt(target);
         // Widens the field of view from 1 to 60 over 60 steps of about 16 ms, while alpha drops by
-        // 0.2 per step and goes below zero after about six steps.
+        // 0.2 per step and goes below zero after about six steps; it starts from zero again after.
         for(int i = 1; i<=60; i++)
         {
             mainCam.fieldOfView = i;
@@ -119,6 +117,7 @@ public class Terminal : MonoBehaviour
             alpha -= 0.2f;
             yield return new WaitForSeconds(.016f);
         }
+        alpha = 0;
         yield return null;
     }
 }

@@ -44,7 +44,9 @@ public class MiniGameTests : Host
 
     void AssertCompleted()
     {
-        Engine.Run(5.1f);
+        Engine.Run(1f);
+        Press("Action");
+        Engine.Run(4.1f);
         Assert.Equal(60, terminal.mainCam.fieldOfView);
         Assert.False(miniGame.activeSelf);
         Assert.True(terminal.screenOn.activeSelf && terminal.overheadLight.activeSelf && terminal.floorLight.activeSelf && terminal.lightSwitch.activeSelf);
@@ -75,13 +77,18 @@ public class MiniGameTests : Host
     [Fact]
     public void ResettingTheTerminalGivesControlBackWithoutBooting()
     {
-        Open();
+        Enter(proximity, player);
+        for (int i = 0; i < 55; i++)
+        {
+            Input.buttons.Add("Action");
+            Engine.Frame();
+        }
         terminal.TerminalReset();
         Assert.False(miniGame.activeSelf || terminal.music.isPlaying);
         Assert.True(player.enabled);
         Engine.Run(5.5f);
         Assert.Equal(60, terminal.mainCam.fieldOfView);
-        Assert.False(terminal.screenOn.activeSelf || terminal.overheadLight.activeSelf || terminal.lightSwitch.activeSelf);
+        Assert.False(miniGame.activeSelf || terminal.screenOn.activeSelf || terminal.overheadLight.activeSelf || terminal.lightSwitch.activeSelf);
     }
 
     Ball BallMaze(out BallGame board)
