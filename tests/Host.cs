@@ -32,16 +32,20 @@ public abstract class Host
     }
 
     /// <summary>
-    /// Presses Backspace and holds it for two more frames: only the press types a '\b'.
+    /// Types a line, presses Backspace and holds it for two more frames (only the press types a
+    /// '\b'), then Enter.
     /// </summary>
-    protected static void HoldBackspace()
+    protected static void TypeAndHoldBackspace(string line)
     {
+        Input.inputString = line;
+        Engine.Frame();
         Input.inputString = "\b";
         for (int i = 0; i < 3; i++)
         {
             Input.keys.Add("backspace");
             Engine.Frame();
         }
+        StartRoom.Type("");
     }
 
     /// <summary>

@@ -25,10 +25,7 @@ public class StartRoomTests : Host
         room.AwaitScreen();
         StartRoom.Type("NAME");
         room.AwaitScreen();
-        Input.inputString = "Adam";
-        Engine.Frame();
-        HoldBackspace();
-        StartRoom.Type("");
+        TypeAndHoldBackspace("Adam");
 
         Assert.Equal("\n    TRANSMISSION\n     COMPLETE", Screen);
         Assert.True(room.fpsController.enabled && room.charController.enabled);

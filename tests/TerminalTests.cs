@@ -44,10 +44,7 @@ public class TerminalTests : Host
     {
         var terminal = Build<PasswordTerminal, ProximityPassword>("swordfish");
         Press("Action");
-        Input.inputString = "SwordFishx";
-        Engine.Frame();
-        HoldBackspace();
-        StartRoom.Type("");
+        TypeAndHoldBackspace("SwordFishx");
         AssertBootsAndFreesThePlayer(terminal);
     }
 
