@@ -62,7 +62,7 @@ public class Terminal : MonoBehaviour
     public void TerminalReset()
     {
         StartCoroutine(MainCamReturn());
-        StartCoroutine(EnableCharController2());
+        StartCoroutine(EnableCharControllerOnReset());
     }
 
      /// <summary>
@@ -94,7 +94,7 @@ public class Terminal : MonoBehaviour
     /// <summary>
     /// Reset path: gives control back at once, with no boot sequence and no lights.
     /// </summary>
-    IEnumerator EnableCharController2()
+    IEnumerator EnableCharControllerOnReset()
     {
         music.volume = 0.7f;
         terminalActive = false;
