@@ -20,11 +20,11 @@ public class MoveBoard : MonoBehaviour
     /// </summary>
     void Start()
     {
-        StartCoroutine(MoveTL());
+        StartCoroutine(MovePieces());
         lastBoard.SetActive(false);
     }
 
-    IEnumerator MoveTL()
+    IEnumerator MovePieces()
     {
         // Every piece jumps straight to its target with no transition.
         TL.transform.position = TLTarget.transform.position;
