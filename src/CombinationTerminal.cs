@@ -38,7 +38,7 @@ public class CombinationTerminal : MonoBehaviour
 			// removes one character.
 			passwordEntered += Input.inputString.Replace("\b", "");
 			
-			if(Input.GetKeyDown((KeyCode.Backspace)) && passwordEntered.Length > 0)
+			if(Input.GetKeyDown(KeyCode.Backspace) && passwordEntered.Length > 0)
 			{
 				passwordEntered = passwordEntered.Remove(passwordEntered.Length-1);
 			}
@@ -108,7 +108,7 @@ public class CombinationTerminal : MonoBehaviour
 	
 	void EnableTerminal()
 	{
-		//Diable charController
+		//Disable charController
 		enteringPassword = true;
 		charController.enabled = false;
 		terminalActivated = true;

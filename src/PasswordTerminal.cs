@@ -43,7 +43,7 @@ public class PasswordTerminal : MonoBehaviour
 			
 			// GetKeyDown is true only on the frame the key goes down, so each press of Backspace
 			// removes one character.
-			if(Input.GetKeyDown((KeyCode.Backspace)) && passwordEntered.Length > 0)
+			if(Input.GetKeyDown(KeyCode.Backspace) && passwordEntered.Length > 0)
 			{
 				passwordEntered = passwordEntered.Remove(passwordEntered.Length-1);
 			}
@@ -122,7 +122,7 @@ public class PasswordTerminal : MonoBehaviour
 	/// </summary>
 	void EnableTerminal()
 	{
-		//Diable charController
+		//Disable charController
 		enteringPassword = true;
 		charController.enabled = false;
 		terminalActivated = true;

@@ -73,7 +73,7 @@ public class StartRoomTerminal : MonoBehaviour
 			dateEntered += Input.inputString.Replace("\b", "");
 			
 			// Backspace's '\b' is dropped, and each press removes one character.
-			if(Input.GetKeyDown((KeyCode.Backspace)) && dateEntered.Length > 0)
+			if(Input.GetKeyDown(KeyCode.Backspace) && dateEntered.Length > 0)
 			{
 				dateEntered = dateEntered.Remove(dateEntered.Length-1);
 			}
@@ -95,7 +95,7 @@ public class StartRoomTerminal : MonoBehaviour
 			
 			playerName += Input.inputString.Replace("\b", "");
 			
-			if(Input.GetKeyDown((KeyCode.Backspace)) && playerName.Length > 0)
+			if(Input.GetKeyDown(KeyCode.Backspace) && playerName.Length > 0)
 			{
 				playerName = playerName.Remove(playerName.Length-1);
 			}
@@ -116,7 +116,7 @@ public class StartRoomTerminal : MonoBehaviour
 			screenOnText.text = "     WHAT IS\n       YOUR NAME?\n" + playerName;
 			playerName += Input.inputString.Replace("\b", "");
 			
-			if(Input.GetKeyDown((KeyCode.Backspace)) && playerName.Length > 0)
+			if(Input.GetKeyDown(KeyCode.Backspace) && playerName.Length > 0)
 			{
 				playerName = playerName.Remove(playerName.Length-1);
 			}
