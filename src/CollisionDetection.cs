@@ -12,7 +12,7 @@ public class CollisionDetection : MonoBehaviour
 	void OnTriggerEnter(Collider other)
 	{
 		// Reacts only when the collider that entered belongs to the target object.
-		if(other.GetComponent<Collider>().gameObject == target)
+		if(other.gameObject == target)
 		{
 			// Making the body kinematic stops physics from pushing the pillar out of place while
 			// it settles.
@@ -27,7 +27,7 @@ public class CollisionDetection : MonoBehaviour
 		// All 100 calls happen in the same frame, so only the last one counts.
 		for(int i = 0; i < 100; i++)
 		{
-			rb.MovePosition(new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z));
+			rb.MovePosition(target.transform.position);
 		}
 		yield return null;
 	}

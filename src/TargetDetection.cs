@@ -18,7 +18,7 @@ public class TargetDetection : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		if(other.GetComponent<Collider>().gameObject == target)
+		if(other.gameObject == target)
 		{
 			rb.isKinematic = true;
 			isComplete = true;
@@ -32,7 +32,7 @@ public class TargetDetection : MonoBehaviour
 		// All 100 moves happen in the same frame, so only the last position counts.
 		for(int i = 0; i < 100; i++)
 		{
-			rb.MovePosition(new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z));
+			rb.MovePosition(target.transform.position);
 		}
         // Increments the counter on the object named "Motherboard" each time. Entering the trigger
         // again counts again.
